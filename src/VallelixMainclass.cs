@@ -1,0 +1,33 @@
+using Autodesk.AutoCAD.Runtime;
+
+namespace ElroNex
+{
+    public class VallelixMain : IExtensionApplication
+    {
+        private VallelixMenuManage MenuMan;
+
+        // コンストラクタ
+        public VallelixMain()
+        {
+            VallelixLocalize.Initialize();   // ローカライズ関連は、最初で実行しておく。
+            MenuMan = new VallelixMenuManage();
+        }
+
+        //==================================================================
+        // IExtApplicationクラス
+        //==================================================================
+
+        // プラグイン初期化処理
+        public void Initialize()
+        {
+            MenuMan.AddAll();
+        }
+        // プラグイン終了化処理
+        public void Terminate()
+        {
+            MenuMan.RemoveAll();
+        }
+    }
+
+
+}
