@@ -9,6 +9,7 @@ namespace ElroNex
         // コンストラクタ
         public VallelixMain()
         {
+            VallelixDebug.DebugInit(VallelixDebugDst.DstAll, VallelixDebugLv.LvAll);
             VallelixLocalize.Initialize();   // ローカライズ関連は、最初で実行しておく。
             MenuMan = new VallelixMenuManage();
         }

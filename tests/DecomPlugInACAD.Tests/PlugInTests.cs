@@ -124,6 +124,21 @@ namespace ElroNex.Tests
             Assert.Equal(text, Item.Text);
         }
 
+#if DEBUG
+        [Fact]
+        public void DebugBuild_LogsTheCultureBesideTheAssembly()
+        {
+            string log = Path.ChangeExtension(typeof(VallelixMain).Assembly.Location, "log");
+            long before = File.Exists(log) ? new FileInfo(log).Length : 0;
+            Load();
+            using (FileStream s = File.OpenRead(log))
+            {
+                s.Seek(before, SeekOrigin.Begin);
+                Assert.Contains("VallelixLocalize.CulStr:en-US", new StreamReader(s).ReadToEnd());
+            }
+        }
+#endif
+
         [Fact]
         public void MenuClick_PlotsSheetToPdfAndHandsItToDirectPrintShare()
         {
