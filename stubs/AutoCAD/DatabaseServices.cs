@@ -55,7 +55,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal DBObject Object { get; }
     }
 
-    public enum OpenMode { ForRead, ForWrite, ForNotify }
+    public enum OpenMode { ForRead }
 
     public class DBObject : IDisposable
     {
@@ -79,7 +79,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public PlotSettings(bool modelType) { ModelType = modelType; }
 
         public bool ModelType { get; internal set; }
-        public string PlotConfigurationName { get; internal set; }
+        internal string PlotConfigurationName { get; set; }
         public string CanonicalMediaName { get; internal set; }
         public Point2d PlotPaperSize { get; internal set; }
         public Extents2d PlotPaperMargins { get; internal set; }

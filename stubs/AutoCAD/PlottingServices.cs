@@ -15,7 +15,7 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.PlottingServices
 {
-    public enum RefreshCode { All, RefreshDevicesList, RefreshStyleList }
+    public enum RefreshCode { All }
 
     public static class PlotConfigManager
     {
@@ -35,7 +35,7 @@ namespace Autodesk.AutoCAD.PlottingServices
     {
         readonly Dictionary<string, MediaBounds> media = new Dictionary<string, MediaBounds>();
 
-        public string DeviceName { get; private set; }
+        internal string DeviceName { get; private set; }
         public StringCollection CanonicalMediaNames { get; } = new StringCollection();
 
         public MediaBounds GetMediaBounds(string canonicalMediaName) =>
@@ -66,7 +66,7 @@ namespace Autodesk.AutoCAD.PlottingServices
         public void Dispose() { }
     }
 
-    public enum MatchingPolicy { MatchDisabled, MatchEnabled, MatchEnabledCustom, MatchEnabledTmpCustom }
+    public enum MatchingPolicy { MatchEnabled }
 
     public class PlotInfoValidator : IDisposable
     {
@@ -79,7 +79,7 @@ namespace Autodesk.AutoCAD.PlottingServices
         public void Dispose() { }
     }
 
-    public enum ProcessPlotState { NotPlotting, ForegroundPlotting, BackgroundPlotting }
+    public enum ProcessPlotState { NotPlotting, ForegroundPlotting }
 
     public static class PlotFactory
     {

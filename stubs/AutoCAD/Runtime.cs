@@ -50,7 +50,7 @@ namespace Autodesk.AutoCAD.Windows
     public class MenuItem
     {
         public MenuItem(string text) { Text = text; }
-        public string Text { get; set; }
+        public string Text { get; }
         public Icon Icon { get; set; }
         public event EventHandler Click;
 

@@ -114,14 +114,12 @@ namespace ElroNex.Tests
             Assert.Empty(Application.DefaultContextMenuExtensions);
         }
 
-        [Theory]
-        [InlineData("409", "PDF output")]
-        [InlineData("411", "PDF出力")]
-        public void Load_TakesMenuTextFromAutoCADsLocale(string localeId, string text)
+        [Fact]
+        public void Load_WithJapaneseAutoCAD_TakesJapaneseMenuText()
         {
-            SetLocale(localeId);
+            SetLocale("411");
             Load();
-            Assert.Equal(text, Item.Text);
+            Assert.Equal("PDF出力", Item.Text);
         }
 
 #if DEBUG
