@@ -8,10 +8,8 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Windows;
 using System.Collections.Specialized;
 
-using R = System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
-using ADPlotSettings2 = Autodesk.AutoCAD.DatabaseServices.PlotSettings;
 
 namespace ElroNex
 {
@@ -65,7 +63,7 @@ namespace ElroNex
                             }
 
                             //印刷用のPlotSettingを作成。
-                            using (ADPlotSettings2 oVPortPlot = new ADPlotSettings2(CurLyout.ModelType))
+                            using (PlotSettings oVPortPlot = new PlotSettings(CurLyout.ModelType))
                             {
                                 //表示中のレイアウトの値をコピーする。
                                 oVPortPlot.CopyFrom(CurLyout);
@@ -218,7 +216,7 @@ namespace ElroNex
         /// </summary>
         /// <param name="pltSet"></param>
         /// <returns></returns>
-        private bool setConfig(ADPlotSettings2 pltSet)
+        private bool setConfig(PlotSettings pltSet)
         {
             bool matchFlag = false;
             bool ret = true;
@@ -264,7 +262,7 @@ namespace ElroNex
         /// </summary>
         /// <param name="pltSet"></param>
         /// <param name="matchFlag"></param>
-        private void setDefaultConfig(ADPlotSettings2 pltSet, bool matchFlag)
+        private void setDefaultConfig(PlotSettings pltSet, bool matchFlag)
         {
             PlotSettingsValidator psv = PlotSettingsValidator.Current;
 
@@ -311,7 +309,7 @@ namespace ElroNex
         }
 
 
-        private static string getMatchingPaperName(ADPlotSettings2 pltSet, ref bool isRotation)
+        private static string getMatchingPaperName(PlotSettings pltSet, ref bool isRotation)
         {
             //デフォルトの用紙寸法に当たる用紙が存在する場合は、それを返します。
             if (isPaperNameExists(pltSet.CanonicalMediaName))
@@ -390,7 +388,7 @@ namespace ElroNex
         }
 
 
-        private static string selectOptimizePaperName(ADPlotSettings2 pltSet, StringCollection paperList)
+        private static string selectOptimizePaperName(PlotSettings pltSet, StringCollection paperList)
         {
             //一つも当てはまる用紙がない場合は最大の用紙を返します
             if (paperList.Count == 0)
