@@ -218,7 +218,7 @@ namespace ElroNex
         /// <returns></returns>
         private bool setConfig(PlotSettings pltSet)
         {
-            bool matchFlag = false;
+            bool isRotation = false;
             bool ret = true;
             try
             {
@@ -229,14 +229,14 @@ namespace ElroNex
                 PlotConfigManager.RefreshList(RefreshCode.All);
 
                 //印刷サイズ（名称）取得
-                string paperName = getMatchingPaperName(pltSet, ref matchFlag);
+                string paperName = getMatchingPaperName(pltSet, ref isRotation);
 
 
                 PlotSettingsValidator psv = PlotSettingsValidator.Current;
                 psv.SetPlotConfigurationName(pltSet, "DWG To PDF.pc3", paperName);
 
                 //余白・用紙方向
-                setDefaultConfig(pltSet, matchFlag);
+                setDefaultConfig(pltSet, isRotation);
             }
 
             catch (System.Exception ex)
@@ -261,8 +261,8 @@ namespace ElroNex
         /// 余白・用紙の向きを設定
         /// </summary>
         /// <param name="pltSet"></param>
-        /// <param name="matchFlag"></param>
-        private void setDefaultConfig(PlotSettings pltSet, bool matchFlag)
+        /// <param name="isRotation"></param>
+        private void setDefaultConfig(PlotSettings pltSet, bool isRotation)
         {
             PlotSettingsValidator psv = PlotSettingsValidator.Current;
 
@@ -281,7 +281,7 @@ namespace ElroNex
 
 
             psv.SetPlotPaperUnits(pltSet, CurLyout.PlotPaperUnits);
-            if (matchFlag)
+            if (isRotation)
             {
                 switch (pltSet.PlotRotation)
                 {
@@ -411,7 +411,7 @@ namespace ElroNex
             double absMarginR = double.MaxValue;
             double absMarginT = double.MaxValue;
             double mgL, mgB, mgR, mgT;
-            bool flag = false;
+            bool isMarginFit = false;
             foreach (string canMedNm in paperList)
             {
                 Point2d lowerLeft = PlotConfigManager.CurrentConfig.GetMediaBounds(canMedNm).LowerLeftPrintableArea;
@@ -434,10 +434,10 @@ namespace ElroNex
                         difMarginR = mgR;
                         difMarginT = mgT;
                         optPaperName = canMedNm;
-                        flag = true;
+                        isMarginFit = true;
                     }
                 }
-                else if (!flag)
+                else if (!isMarginFit)
                 {
                     mgL = Math.Abs(mgL);
                     mgB = Math.Abs(mgB);
