@@ -26,12 +26,11 @@ namespace ElroNex
             DbgDst = dst;
             DbgLv = lv;
 
-            if ((int)DbgDst >= (int)VallelixDebugDst.DstFile)
+            if (DbgDst >= VallelixDebugDst.DstFile)
             {
                 try
                 {
-                    Assembly tmpAssembly = Assembly.GetExecutingAssembly();
-                    DebugLogPath = System.IO.Path.ChangeExtension(tmpAssembly.Location, "log");
+                    DebugLogPath = System.IO.Path.ChangeExtension(Assembly.GetExecutingAssembly().Location, "log");
 
                     DefaultTraceListener defTraceLis = (DefaultTraceListener)Trace.Listeners["Default"];
                     defTraceLis.LogFileName = DebugLogPath;    // ログファイルの保存場所を指定します。
@@ -53,18 +52,16 @@ namespace ElroNex
         static internal void DebugPrint(VallelixDebugLv lv, string format, params object[] args)
         {
             string tmpStr = null;
-            Object tmpObj = null;
 
             tmpStr = format;
             for (short i = 0; i < args.Length; i++)
             {
-                tmpObj = args[i];
-                tmpStr = tmpStr.Replace("{" + i + "}", tmpObj.ToString());
+                tmpStr = tmpStr.Replace("{" + i + "}", args[i].ToString());
             }
 
             if (DebugLogPath != null)
             {
-                if ((int)DbgDst >= (int)VallelixDebugDst.DstFile)
+                if (DbgDst >= VallelixDebugDst.DstFile)
                 {
                     if ((DbgLv & lv) != 0)
                     {
@@ -73,7 +70,7 @@ namespace ElroNex
                 }
             }
             
-            if ((int)DbgDst == (int)VallelixDebugDst.DstAcad || (int)DbgDst == (int)VallelixDebugDst.DstAll)
+            if (DbgDst == VallelixDebugDst.DstAcad || DbgDst == VallelixDebugDst.DstAll)
             {
                 if ((DbgLv & lv) != 0)
                 {

@@ -1,7 +1,6 @@
 using System;
 
 using ElroNex.Resources;
-using System.Reflection;
 
 namespace ElroNex
 {
@@ -11,8 +10,6 @@ namespace ElroNex
 
         internal static System.Drawing.Icon GetIcon(bool isLarge)
         {
-            Assembly assembly = Assembly.GetExecutingAssembly();
-
             if (isLarge)
                 return new System.Drawing.Icon(Resource.VallelixPlugIn_ACAD_Icon, 32, 32);
             return new System.Drawing.Icon(Resource.VallelixPlugIn_ACAD_Icon, 16, 16);

@@ -139,8 +139,6 @@ namespace ElroNex
 
         private static bool printPDF(PlotInfo pltInfo, string docName, string outputFilePath)
         {
-            bool ret = true;
-
             try
             {
                 //印刷エンジンの作成(中断用のイベント)
@@ -204,7 +202,7 @@ namespace ElroNex
                 return false;
             }
 
-            return ret;
+            return true;
         }
 
 
