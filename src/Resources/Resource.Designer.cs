@@ -48,7 +48,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が ACADPRINT_ERROR のローカライズされた文字列を検索します。
+        ///   リソース ACADPRINT_ERROR のローカライズされた文字列を検索します。
         /// </summary>
         internal static string ACADPRINT_ERROR {
             get {
@@ -57,7 +57,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が System.Drawing.Icon のローカライズされたリソースを検索します。
+        ///   型 System.Drawing.Icon のローカライズされたリソースを検索します。
         /// </summary>
         internal static System.Drawing.Icon VallelixPlugIn_ACAD_Icon {
             get {
@@ -67,7 +67,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が System.Drawing.Bitmap のローカライズされたリソースを検索します。
+        ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
         /// </summary>
         internal static System.Drawing.Bitmap VallelixPlugIn_ACAD_LongImg {
             get {
@@ -77,7 +77,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が CONTEXT のローカライズされた文字列を検索します。
+        ///   リソース CONTEXT のローカライズされた文字列を検索します。
         /// </summary>
         internal static string CONTEXT {
             get {
@@ -86,7 +86,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が DPS_ERROR のローカライズされた文字列を検索します。
+        ///   リソース DPS_ERROR のローカライズされた文字列を検索します。
         /// </summary>
         internal static string DPS_ERROR {
             get {
@@ -95,7 +95,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型がのローカライズされた文字列を検索します。
+        ///   リソース ERROR のローカライズされた文字列を検索します。
         /// </summary>
         internal static string ERROR {
             get {
@@ -104,7 +104,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が FATAL_ERROR のローカライズされた文字列を検索します。
+        ///   リソース FATAL_ERROR のローカライズされた文字列を検索します。
         /// </summary>
         internal static string FATAL_ERROR {
             get {
@@ -113,7 +113,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が INFORMATION のローカライズされた文字列を検索します。
+        ///   リソース INFORMATION のローカライズされた文字列を検索します。
         /// </summary>
         internal static string INFORMATION {
             get {
@@ -122,7 +122,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が OUTPATH_ERROR のローカライズされた文字列を検索します。
+        ///   リソース OUTPATH_ERROR のローカライズされた文字列を検索します。
         /// </summary>
         internal static string OUTPATH_ERROR {
             get {
@@ -131,7 +131,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が PANEL のローカライズされた文字列を検索します。
+        ///   リソース PANEL のローカライズされた文字列を検索します。
         /// </summary>
         internal static string PANEL {
             get {
@@ -140,7 +140,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が PLOTTER_ERROR のローカライズされた文字列を検索します。
+        ///   リソース PLOTTER_ERROR のローカライズされた文字列を検索します。
         /// </summary>
         internal static string PLOTTER_ERROR {
             get {
@@ -149,7 +149,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が PRINT_PREVIEW のローカライズされた文字列を検索します。
+        ///   リソース PRINT_PREVIEW のローカライズされた文字列を検索します。
         /// </summary>
         internal static string PRINT_PREVIEW {
             get {
@@ -158,7 +158,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が SHEET_ERROR のローカライズされた文字列を検索します。
+        ///   リソース SHEET_ERROR のローカライズされた文字列を検索します。
         /// </summary>
         internal static string SHEET_ERROR {
             get {
@@ -167,7 +167,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が TAB のローカライズされた文字列を検索します。
+        ///   リソース TAB のローカライズされた文字列を検索します。
         /// </summary>
         internal static string TAB {
             get {
@@ -176,7 +176,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型が TIP のローカライズされた文字列を検索します。
+        ///   リソース TIP のローカライズされた文字列を検索します。
         /// </summary>
         internal static string TIP {
             get {
@@ -185,7 +185,7 @@ namespace ElroNex.Resources {
         }
         
         /// <summary>
-        ///   Argument の型がのローカライズされた文字列を検索します。
+        ///   リソース WARNING のローカライズされた文字列を検索します。
         /// </summary>
         internal static string WARNING {
             get {
